@@ -40,7 +40,7 @@ namespace Attendance
 
                 System.Xml.XmlDocument objXmlDocSend = new System.Xml.XmlDocument();
                 objXmlDocSend.XmlResolver = null;
-                objXmlDocSend.LoadXml(retVale);
+                objXmlDocSend.LoadXml(retVale.Substring("NIK::".Length));
                 string strStatus = objXmlDocSend.DocumentElement.Name.ToString();
 
                 string strAttMessage = string.Empty;
