@@ -40,7 +40,7 @@ namespace Attendance
 
                 System.Xml.XmlDocument objXmlDocSend = new System.Xml.XmlDocument();
                 objXmlDocSend.XmlResolver = null;
-                objXmlDocSend.LoadXml(retVale.Substring("NIK::".Length));
+                objXmlDocSend.LoadXml(retVale);
                 string strStatus = objXmlDocSend.DocumentElement.Name.ToString();
 
                 string strAttMessage = string.Empty;
@@ -50,6 +50,7 @@ namespace Attendance
                 {
 
                     string ErrorMessage = objXmlDocSend.DocumentElement.ChildNodes[0].InnerText.ToString();
+                    return ErrorMessage;
                 }
                 else
                 {
@@ -69,7 +70,7 @@ namespace Attendance
                         myUrl = wsLoginURLName + "logOut?guid=" + System.Net.WebUtility.UrlEncode(strGUID) + "&deleteQuickLogin=0";
                         string retVale1 = callWebSerivce(myUrl);
 
-                        return retVale1;
+                        return strAttReturn;
                     }
                     catch (Exception)
                     {
@@ -97,16 +98,23 @@ namespace Attendance
             System.Net.HttpWebRequest req = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(myUrl);
             req.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
             System.Net.HttpWebResponse resp = (System.Net.HttpWebResponse)req.GetResponse();
-            System.IO.Stream stream = resp.GetResponseStream();
-            System.Text.Encoding cEnc = System.Text.Encoding.GetEncoding("utf-8");
-            System.IO.StreamReader objStreamReader = new System.IO.StreamReader(stream, cEnc, true);
-            string strReturn = objStreamReader.ReadToEnd();
-            objStreamReader.Close();
-            resp.Close();
+            string strReturn;
+            try
+            {
+                System.IO.Stream stream = resp.GetResponseStream();
+                System.Text.Encoding cEnc = System.Text.Encoding.GetEncoding("utf-8");
+                System.IO.StreamReader objStreamReader = new System.IO.StreamReader(stream, cEnc, true);
+                strReturn = objStreamReader.ReadToEnd();
+                objStreamReader.Close();
+            }
+            finally
+            {
+                resp.Close();
+            }
             System.Xml.XmlDocument objGetXml = new System.Xml.XmlDocument();
             objGetXml.XmlResolver = null;
             objGetXml.LoadXml(strReturn);
-            string requestXmlString = "NIK::" + objGetXml.InnerText;
+            string requestXmlString = objGetXml.InnerText;
             return requestXmlString;
         }
 

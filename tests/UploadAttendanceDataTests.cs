@@ -21,7 +21,7 @@ namespace Attendance.Tests
         public void UploadKeepsTheRecordsAndLogsOut()
         {
             string reply = new Attendance.clAttendance().UploadAttendanceData("<ATTENDANCE UID=\"E1\" PWD=\"secret\" ROLE=\"EMPLOYEE\" COMPANY=\"ACME\"><RECORD DATE=\"2026-12-01\" IN=\"09:00\" /><RECORD DATE=\"2026-12-02\" IN=\"08:55\" /></ATTENDANCE>");
-            Assert.Equal("NIK::true", reply);
+            Assert.Equal("2", reply);
             Assert.Equal(2, Services.Records["E1"].Count);
             Assert.Empty(Services.Sessions);
         }
@@ -30,7 +30,7 @@ namespace Attendance.Tests
         public void EmptyPasswordIsRefusedAtLogin()
         {
             string reply = new Attendance.clAttendance().UploadAttendanceData("<ATTENDANCE UID=\"E2\" PWD=\"\" ROLE=\"EMPLOYEE\" COMPANY=\"ACME\"><RECORD DATE=\"2026-12-01\" /></ATTENDANCE>");
-            Assert.Equal("", reply);
+            Assert.Equal("USERID and PWD are required", reply);
             Assert.False(Services.Records.ContainsKey("E2"));
         }
 
