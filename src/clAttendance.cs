@@ -50,7 +50,7 @@ namespace Attendance
                 {
 
                     string ErrorMessage = objXmlDocSend.DocumentElement.ChildNodes[0].InnerText.ToString();
-                    return ErrorMessage;
+                    strAttReturn = ErrorMessage;
                 }
                 else
                 {
