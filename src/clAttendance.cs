@@ -36,11 +36,11 @@ namespace Attendance
 
                 string myUrl = wsLoginURLName + "loginValidate?xmlReceive=" + System.Net.WebUtility.UrlEncode(strXmlSend);
 
-                string retVale = callWebSerivce(myUrl);
+                string retValue = callWebService(myUrl);
 
                 System.Xml.XmlDocument objXmlDocSend = new System.Xml.XmlDocument();
                 objXmlDocSend.XmlResolver = null;
-                objXmlDocSend.LoadXml(retVale);
+                objXmlDocSend.LoadXml(retValue);
                 string strStatus = objXmlDocSend.DocumentElement.Name.ToString();
 
                 string strAttMessage = string.Empty;
@@ -65,10 +65,10 @@ namespace Attendance
 
 
                         myUrl = wsHttpAttendanceName + "readAttendData_Integration?objXml=" + System.Net.WebUtility.UrlEncode(xmlAttendData) + "&objSession=" + System.Net.WebUtility.UrlEncode(strXmlSession);
-                        strAttReturn = callWebSerivce(myUrl);
+                        strAttReturn = callWebService(myUrl);
 
                         myUrl = wsLoginURLName + "logOut?guid=" + System.Net.WebUtility.UrlEncode(strGUID) + "&deleteQuickLogin=0";
-                        string retVale1 = callWebSerivce(myUrl);
+                        string retVale1 = callWebService(myUrl);
 
                         return strAttReturn;
                     }
@@ -92,7 +92,7 @@ namespace Attendance
             }
         }
 
-        private string callWebSerivce(string myUrl)
+        private string callWebService(string myUrl)
         {
 
             System.Net.HttpWebRequest req = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(myUrl);
