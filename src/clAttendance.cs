@@ -41,7 +41,7 @@ namespace Attendance
                 System.Xml.XmlDocument objXmlDocSend = new System.Xml.XmlDocument();
                 objXmlDocSend.XmlResolver = null;
                 objXmlDocSend.LoadXml(retValue);
-                string strStatus = objXmlDocSend.DocumentElement.Name.ToString();
+                string strStatus = objXmlDocSend.DocumentElement.Name;
 
                 string strAttMessage = string.Empty;
                 string strAttReturn = string.Empty;
@@ -49,8 +49,7 @@ namespace Attendance
                 if (strStatus == "ERROR")
                 {
 
-                    string ErrorMessage = objXmlDocSend.DocumentElement.ChildNodes[0].InnerText.ToString();
-                    strAttReturn = ErrorMessage;
+                    strAttReturn = objXmlDocSend.DocumentElement.ChildNodes[0].InnerText;
                 }
                 else
                 {
@@ -58,7 +57,6 @@ namespace Attendance
                     try
                     {
 
-                        string RespnseTime = objXmlDocSend.DocumentElement.ChildNodes[0].InnerText.ToString();
                         strGUID = objXmlDocSend.DocumentElement.GetElementsByTagName("GUID")[0].InnerText;
                         string strMac = objXmlDocSend.DocumentElement.GetElementsByTagName("MACID")[0].InnerText;
                         string strXmlSession = "<SessionXml><Session><GUID>" + System.Security.SecurityElement.Escape(strGUID) + "</GUID><MACIP>" + System.Security.SecurityElement.Escape(strMac) + "</MACIP></Session></SessionXml>";
@@ -68,7 +66,7 @@ namespace Attendance
                         strAttReturn = callWebService(myUrl);
 
                         myUrl = wsLoginURLName + "logOut?guid=" + System.Net.WebUtility.UrlEncode(strGUID) + "&deleteQuickLogin=0";
-                        string retVale1 = callWebService(myUrl);
+                        callWebService(myUrl);
 
                         return strAttReturn;
                     }
@@ -114,8 +112,7 @@ namespace Attendance
             System.Xml.XmlDocument objGetXml = new System.Xml.XmlDocument();
             objGetXml.XmlResolver = null;
             objGetXml.LoadXml(strReturn);
-            string requestXmlString = objGetXml.InnerText;
-            return requestXmlString;
+            return objGetXml.InnerText;
         }
 
     }
